@@ -281,7 +281,7 @@ Rect sliderArea()
 return new Rect(Screen.width * .80625f , Screen.height * .203125f, Screen.width * .133f, Screen.height  *  .48125f);
 }
 
-float renderSlider(float Value, int mymax, int mymin)
+float renderSlider(float Value, int mymax, int mymin = 0)
 {
             GUI.skin.verticalSliderThumb.fixedWidth = Screen.width * .133333333f;
             GUI.skin.verticalSliderThumb.fixedHeight = Screen.height * .2f;

@@ -187,7 +187,7 @@ public partial class GuiCS : MonoBehaviour {
           VibrateOnce();
    	}
 
-    void RenderCash(RenderInfoChanges infoType, GameStateCS.AffectedValues avs)
+    void RenderCash(RenderInfoChanges infoType, GameStateCS.AffectedValues avs = null)
     {
         GUIStyle bankPositiveStyle = GUI.skin.customStyles[25];
         GUIStyle bankStyle = GUI.skin.customStyles[3];
@@ -450,62 +450,6 @@ public partial class GuiCS : MonoBehaviour {
 	}
 	
 	
-	enum HintType
-	{
-		noHint = 0,
-		welcome,
-		pressMapOrTravel,
-		mapHint,
-		Map1,
-		Map2,
-		Map3,
-		Map4,
-		Map5,
-		BeforeTravel1,
-		BeforeTravel2,
-		Drones,
-		Event1,
-		News1,
-		News2,
-		News3,
-		News4,
-		Encounter1,
-		Encounter2,
-		Encounter3,
-		Encounter4,
-		Encounter5,
-		Monster1,
-		Pirate1,
-		Lose,
-		SoldOut1,
-		SoldOut2,
-		LowFuel,
-		HangarFuel,
-		Bank1,
-		Bank2,
-		Bank3,
-		Bank4,
-		Bank5,
-		Broke,
-		Damage,
-		HangarRepair1,
-		HangarRepair2,
-		Shop1,
-		Shop2,
-		Shop3,
-		FullCargo,
-		FullCargo2,
-		Shipselect1,
-		Shipselect2,
-		Shipselect3,
-		Shipselect4,
-		Shipselect5,
-		Colony1,
-		Colony2,
-		Colony3,
-		shopNoCredits1,
-	}
-
 	public enum PurchaseStatus
 	{
 		noPurchase = 0,

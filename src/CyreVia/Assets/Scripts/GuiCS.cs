@@ -159,7 +159,7 @@ public partial class GuiCS : MonoBehaviour {
                     title = EncounterTitles[3];
                 else
                 {
-                    if (enemyEvent.enemyType == GameStateCS.GameEventEnemy.EnemyType.Pirate)
+                    if (enemyEvent.enemyType == GameStateCS.GameEventEnemy.EnemyType.Pirates)
                         title = EncounterTitles[4];
                     else
                         title = EncounterTitles[5];
@@ -187,7 +187,7 @@ public partial class GuiCS : MonoBehaviour {
         {
             EnableHint(HintType.Lose);
         }
-        if (enemyEvent.enemyType == GameStateCS.GameEventEnemy.EnemyType.Pirate)
+        if (enemyEvent.enemyType == GameStateCS.GameEventEnemy.EnemyType.Pirates)
             EnableHint(HintType.Pirate1);
         else
             EnableHint(HintType.Monster1);
@@ -323,7 +323,7 @@ public partial class GuiCS : MonoBehaviour {
             SaveGame();
             playRandomButtonSound();
         }
-        if (enemyEvent.enemyType == GameStateCS.GameEventEnemy.EnemyType.Pirate || enemyEvent.enemyType == GameStateCS.GameEventEnemy.EnemyType.Competitor)
+        if (enemyEvent.enemyType == GameStateCS.GameEventEnemy.EnemyType.Pirates || enemyEvent.enemyType == GameStateCS.GameEventEnemy.EnemyType.Competitor)
         {
             if (GUILayout.Button(L("/PAY_UP/Pay Up"), fightButtonWidth(), fightButtonHeight()))
             {
@@ -494,7 +494,7 @@ public partial class GuiCS : MonoBehaviour {
             PlayMusic(MusicBattle);
             RenderEncounter();
         }
-        else if (GameStateCS.travelEvent.eventType == GameStateCS.GameEventType.none)
+        else if (GameStateCS.travelEvent.eventType == GameStateCS.GameEventType.noEvent)
         { //run travel to
 
             PerformTravel();

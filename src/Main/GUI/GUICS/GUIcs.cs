@@ -69,12 +69,11 @@ public partial class GuiCS : MonoBehaviour {
 	HangarButton hangarButton;
 	EncounterStage encounterStage;
 
-	public enum PurchaseStatus { noPurchase, purchasePending, puchaseFailed};
 	public static PurchaseStatus puschaseStatus;
 	private Rect PopUpwindowRect;
 	private bool renderBuyChips = false;
 	
-	HintType currentHint = HintType.noHint;
+	HintType currentHint = HintType.none;
 	
 	bool spaceCreditsAdded = false;
 
@@ -477,7 +476,7 @@ void multiColoredLabelLayoutOneLine(string instring, GUIStyle normStyle, GUIStyl
 		if (GUILayout.Button("OK", "HintButton", GUILayout.Width(PopUpwindowInitialRect().width/2))) {
 			displayedHT.Add(currentHint, true);
 			popUpMsg = string.Empty;
-			currentHint = HintType.noHint;
+			currentHint = HintType.none;
 			hints = enablehint;
 		}
 		GUILayout.Label(string.Empty);
