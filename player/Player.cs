@@ -58,15 +58,15 @@ public class Player
     // Carries out one command; false once the game is to end.
     public static bool Do(string command)
     {
-        int frames = 2;
+        int frames = 2, number;
         if (command == "q" || quit)
             quit = true;
         else if (command == string.Empty)
             frames = 30;
         else if (command.StartsWith("s "))
             GUI.slider = float.Parse(command.Substring(2));
-        else
-            GUI.click = int.Parse(command);
+        else if (int.TryParse(command, out number))
+            GUI.click = number;
         for (int i = 0; i < frames && !quit; i++)
             Frame();
         if (quit)

@@ -35,12 +35,12 @@ public class GameStateCS : ISerializable
 		}
 		
 		for(int i=0;i<NumCommodities;i++){
-			for(int j=0;i<NumLocations;i++){
+			for(int j=0;j<NumLocations;j++){
 				commoditiesPriceLocatoinMatrix[i,j]=(int)info.GetValue("commoditiesPriceLocatoinMatrix_"+i+"_"+j,typeof(int));
 			}
 		}
 		for(int i=0;i<NumCommodities;i++){
-			for(int j=0;i<NumLocations;i++){
+			for(int j=0;j<NumLocations;j++){
 				commoditiesQuantitiesLocatoinMatrix[i,j]=(int)info.GetValue("commoditiesQuantitiesLocatoinMatrix"+i+"_"+j,typeof(int));
 			}
 		}
@@ -1844,12 +1844,12 @@ public class GameStateCS : ISerializable
 		}
 		
 		for(int i=0;i<NumCommodities;i++){
-			for(int j=0;i<NumLocations;i++){
+			for(int j=0;j<NumLocations;j++){
 				info.AddValue("commoditiesPriceLocatoinMatrix_"+i+"_"+j,commoditiesPriceLocatoinMatrix[i,j]);
 			}
 		}
 		for(int i=0;i<NumCommodities;i++){
-			for(int j=0;i<NumLocations;i++){
+			for(int j=0;j<NumLocations;j++){
 				info.AddValue("commoditiesQuantitiesLocatoinMatrix"+i+"_"+j,commoditiesQuantitiesLocatoinMatrix[i,j]);
 			}
 		}
