@@ -11,6 +11,11 @@ public class Player
     static bool quit;
     static string shown;
 
+    static Player()
+    {
+        Application.quitting += () => quit = true;
+    }
+
     // The scene: guiObject with GameType and GuiCS, MusicObj with an AudioSource; then Start.
     public static void Load(GameType.GameTypes product)
     {
@@ -101,7 +106,6 @@ public class Player
             }
         }
         UnityEngine.Random.InitState(seed);
-        Application.quitting += () => quit = true;
         Load(product);
         Print(Console.Out);
         string line;

@@ -12,6 +12,7 @@ using Xunit;
 static class Game
 {
     public static string prefs;
+    static readonly int[] eventChances = (int[])GameStateCS.eventChances.Clone();
 
     public static void Start(GameType.GameTypes product = GameType.GameTypes.StarShipping, bool newPrefs = true)
     {
@@ -19,20 +20,44 @@ static class Game
         if (newPrefs)
             prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
         PlayerPrefs.file = prefs;
+        GameStateCS.eventChances = (int[])eventChances.Clone();
+        GameStateCS.escorts = 0;
         UnityEngine.Random.InitState(1);
         Player.Load(product);
     }
 
-    public static void Click(string text)
+    // Clicks the nth button of that text; false once the game has ended.
+    public static bool Click(string text, int nth = 0)
     {
-        string button = GUI.drawn.FirstOrDefault(line => Regex.IsMatch(line, @"^\[\d+\] " + Regex.Escape(text) + "$"));
+        string button = GUI.drawn.Where(line => Regex.IsMatch(line, @"^\[\d+\] " + Regex.Escape(text) + "$")).Skip(nth).FirstOrDefault();
         Assert.True(button != null, "no button " + text + " on the screen:\n" + string.Join("\n", GUI.drawn));
-        Player.Do(button.Substring(1, button.IndexOf(']') - 1));
+        return Player.Do(button.Substring(1, button.IndexOf(']') - 1));
+    }
+
+    public static void Slide(int value)
+    {
+        Player.Do("s " + value);
+    }
+
+    public static bool HasButton(string text)
+    {
+        return GUI.drawn.Any(line => Regex.IsMatch(line, @"^\[\d+\] " + Regex.Escape(text) + "$"));
     }
 
     public static bool Shows(string text)
     {
         return GUI.drawn.Any(line => line.Contains(text));
+    }
+
+    // From the hangar at the start of a day to the travel screen, with the event that travel will meet.
+    public static void Travel(int colony, GameStateCS.GameEventType eventType)
+    {
+        GameStateCS.eventChances = new int[(int)GameStateCS.GameEventType.last];
+        GameStateCS.eventChances[(int)eventType] = 1;
+        typeof(GameStateCS.GameEventFactory).GetField("lastEvent", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, GameStateCS.GameEventType.last);
+        Click("Travel");
+        Click(GameStateCS.locationNames[colony]);
+        Click("Travel to " + GameStateCS.locationNames[colony]);
     }
 
     public static void ToHangar()
