@@ -151,7 +151,7 @@ void RenderLocation()
                else 
                {
                 
-                 if ( commodityQuantity < 0)
+                 if ( commodityQuantity <= 0)
                  {
                    BuyText = L ("/SOLD_OUT/Sold Out"); 
                    sold_out = true;
