@@ -44,6 +44,27 @@ static class Game
         return GUI.drawn.Any(line => Regex.IsMatch(line, @"^\[\d+\] " + Regex.Escape(text) + "$"));
     }
 
+    public static GameStateCS.PlayerShip Ship
+    {
+        get { return GameStateCS.playerShip; }
+    }
+
+    // What the game logged while the action ran.
+    public static string Logged(Action action)
+    {
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
+        }
+        return log.ToString();
+    }
+
     public static bool Shows(string text)
     {
         return GUI.drawn.Any(line => line.Contains(text));

@@ -3,23 +3,18 @@ using Xunit;
 
 public class HangarTests
 {
-    static GameStateCS.PlayerShip Ship
-    {
-        get { return GameStateCS.playerShip; }
-    }
-
     [Fact]
     public void RepairTravelRefuelShopAndMap()
     {
         Game.Start();
         Game.ToHangar();
-        Ship.shipHealth = 80;
+        Game.Ship.shipHealth = 80;
         Game.Click("Repair");
         Assert.True(Game.Shows("slider 20 (0 to 20)"));
         Game.Slide(5);
         Game.Click("Repair 5% of the ship for ‡75");
-        Assert.Equal(85, Ship.shipHealth);
-        Assert.Equal(925, Ship.cash);
+        Assert.Equal(85, Game.Ship.shipHealth);
+        Assert.Equal(925, Game.Ship.cash);
         Game.Click("Travel");
         Assert.True(Game.Shows("Where to, Captain?"));
         Game.Click("(customStyles[23])");
@@ -44,23 +39,23 @@ public class HangarTests
         Game.Click("Deposit");
         Game.Slide(500);
         Game.Click("Deposit ‡500");
-        Assert.Equal(500, Ship.cash);
-        Assert.Equal(490, Ship.cashInBank);
+        Assert.Equal(500, Game.Ship.cash);
+        Assert.Equal(490, Game.Ship.cashInBank);
         Game.Click("Withdraw");
         Game.Slide(200);
         Game.Click("Withdraw ‡200");
-        Assert.Equal(699, Ship.cash);
-        Assert.Equal(290, Ship.cashInBank);
+        Assert.Equal(699, Game.Ship.cash);
+        Assert.Equal(290, Game.Ship.cashInBank);
         Game.Click("Loan");
         Game.Slide(1000);
         Game.Click("Borrow ‡1000");
-        Assert.Equal(1699, Ship.cash);
-        Assert.Equal(1150, Ship.debt);
+        Assert.Equal(1699, Game.Ship.cash);
+        Assert.Equal(1150, Game.Ship.debt);
         Game.Click("Repay");
         Game.Slide(300);
         Game.Click("Repay ‡300");
-        Assert.Equal(1399, Ship.cash);
-        Assert.Equal(850, Ship.debt);
+        Assert.Equal(1399, Game.Ship.cash);
+        Assert.Equal(850, Game.Ship.debt);
         GameStateCS.GameTime = 680;
         Player.Do("");
         Assert.True(Game.Shows("Bank is closed. Come back after refueling."));
@@ -75,23 +70,23 @@ public class HangarTests
         Game.Start();
         Game.ToHangar();
         GameStateCS.Deposit(5000);
-        Assert.Equal(0, Ship.cash);
-        Assert.Equal(980, Ship.cashInBank);
+        Assert.Equal(0, Game.Ship.cash);
+        Assert.Equal(980, Game.Ship.cashInBank);
         GameStateCS.Withdraw(5000);
-        Assert.Equal(975, Ship.cash);
-        Assert.Equal(0, Ship.cashInBank);
+        Assert.Equal(975, Game.Ship.cash);
+        Assert.Equal(0, Game.Ship.cashInBank);
         GameStateCS.Borrow(50000);
-        Assert.Equal(10975, Ship.cash);
-        Assert.Equal(11500, Ship.debt);
+        Assert.Equal(10975, Game.Ship.cash);
+        Assert.Equal(11500, Game.Ship.debt);
         GameStateCS.Borrow(30000);
         GameStateCS.Borrow(30000);
-        int debt = Ship.debt;
+        int debt = Game.Ship.debt;
         GameStateCS.Borrow(1000);
-        Assert.Equal(debt, Ship.debt);
-        Ship.cash = 100;
+        Assert.Equal(debt, Game.Ship.debt);
+        Game.Ship.cash = 100;
         GameStateCS.Repay(5000);
-        Assert.Equal(0, Ship.cash);
-        Assert.Equal(debt - 100, Ship.debt);
+        Assert.Equal(0, Game.Ship.cash);
+        Assert.Equal(debt - 100, Game.Ship.debt);
     }
 
     [Fact]
@@ -104,7 +99,7 @@ public class HangarTests
         Assert.True(Game.Shows("+5 storage spaces"));
         Game.Click("Buy");
         Assert.Equal(10, GameStateCS.Credits.credits);
-        Assert.Equal(55, Ship.totalSize);
+        Assert.Equal(55, Game.Ship.totalSize);
         Assert.True(GameStateCS.achivements.EarnedAchievements[(int)Achivements.AchivementType.buyShop]);
         Assert.True(GameStateCS.achivements.storeCargo[1]);
         Assert.True(Game.HasButton("V"));

@@ -66,11 +66,7 @@ public class MenuTests
         Game.Click("(MenuButton)");
         Game.Click("Turn Tips Off");
         Assert.True(Game.HasButton("Turn Tips On"));
-        StringWriter log = new StringWriter();
-        System.Console.SetError(log);
-        Game.Click("Leaderboards");
-        System.Console.SetError(new StreamWriter(System.Console.OpenStandardError()) { AutoFlush = true });
-        Assert.Contains("leaderboards: score", log.ToString());
+        Assert.Contains("leaderboards: score", Game.Logged(() => Game.Click("Leaderboards")));
         Game.Click("Main menu");
         Game.Click("Resume Game");
         Assert.True(Game.HasButton("Repair"));

@@ -4,11 +4,6 @@ using E = GameStateCS.GameEventType;
 
 public class TravelTests
 {
-    static GameStateCS.PlayerShip Ship
-    {
-        get { return GameStateCS.playerShip; }
-    }
-
     // Continue on the travel screen until the event that travel met shows.
     static void Fly()
     {
@@ -34,10 +29,10 @@ public class TravelTests
         Game.Slide(2);
         Game.Click("Rent 2 drones for‡200");
         Assert.Equal(2, GameStateCS.escorts);
-        Assert.Equal(800, Ship.cash);
+        Assert.Equal(800, Game.Ship.cash);
         Game.Click("(DronesButton)");
         Game.Click("No thanks...");
-        Assert.Equal(800, Ship.cash);
+        Assert.Equal(800, Game.Ship.cash);
         Assert.True(Game.HasButton("Travel to " + GameStateCS.locationNames[1]));
         GameStateCS.GameTime = 650;
         Player.Do("");
@@ -120,7 +115,7 @@ public class TravelTests
         Game.ToHangar();
         Game.Travel(0, E.debris);
         Fly();
-        Ship.shipHealth = -1;
+        Game.Ship.shipHealth = -1;
         Game.Click("Continue");
         Assert.True(Game.Shows("You died."));
         Assert.True(Game.Shows("+1"));
@@ -134,23 +129,23 @@ public class TravelTests
         Game.Travel(0, E.noEvent);
         Fly();
         Game.Click("Continue");
-        Ship.cash = 10000;
+        Game.Ship.cash = 10000;
         for (int i = 0; i < 3; i++)
         {
-            int cash = Ship.cash;
+            int cash = Game.Ship.cash;
             int price = GameStateCS.commoditiesPriceLocatoinMatrix[0, i];
             int stock = GameStateCS.commoditiesQuantitiesLocatoinMatrix[0, i];
             Game.Click("Buy", i);
             Game.Slide(2);
             Assert.True(Game.Shows("Buy 2 " + GameStateCS.commoditiesNames[i] + " for ‡" + 2 * price));
             Game.Click("(customStyles[10])");
-            Assert.Equal(cash - 2 * price, Ship.cash);
+            Assert.Equal(cash - 2 * price, Game.Ship.cash);
             Assert.Equal(2, GameStateCS.inventoryCommodities[i]);
             Assert.Equal(stock - 2, GameStateCS.commoditiesQuantitiesLocatoinMatrix[0, i]);
             Game.Click("Sell", i);
             Game.Slide(1);
             Game.Click("(customStyles[10])");
-            Assert.Equal(cash - price, Ship.cash);
+            Assert.Equal(cash - price, Game.Ship.cash);
             Assert.Equal(1, GameStateCS.inventoryCommodities[i]);
             Assert.Equal(stock - 1, GameStateCS.commoditiesQuantitiesLocatoinMatrix[0, i]);
         }
