@@ -79,14 +79,14 @@ public class Player
         return !quit;
     }
 
-    static void Print(TextWriter output)
+    static void Print()
     {
         string screen = string.Join("\n", GUI.drawn);
         if (screen == shown)
             return;
         shown = screen;
-        output.WriteLine("----");
-        output.WriteLine(screen);
+        Console.WriteLine("----");
+        Console.WriteLine(screen);
     }
 
     static void Main(string[] args)
@@ -107,10 +107,10 @@ public class Player
         }
         UnityEngine.Random.InitState(seed);
         Load(product);
-        Print(Console.Out);
+        Print();
         string line;
         while ((line = Console.ReadLine()) != null && Do(line.Trim()))
-            Print(Console.Out);
+            Print();
         if (line == null)
             Do("q");
     }

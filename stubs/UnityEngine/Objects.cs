@@ -19,11 +19,6 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject;
-
-        public Transform transform
-        {
-            get { return gameObject.transform; }
-        }
     }
 
     public class Behaviour : Component
