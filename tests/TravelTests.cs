@@ -109,6 +109,22 @@ public class TravelTests
     }
 
     [Fact]
+    public void OutOfFuelOnlyHomeCanBeReached()
+    {
+        Game.Start();
+        Game.ToHangar();
+        GameStateCS.currentLocation = 0;
+        GameStateCS.GameTime = 700;
+        Assert.False(GameStateCS.travelTo(1, GameStateCS.defaultTravelTime(1)));
+        Assert.Equal(0, GameStateCS.currentLocation);
+        Assert.Equal(700, GameStateCS.GameTime);
+        Assert.True(GameStateCS.travelTo(3, GameStateCS.defaultTravelTime(3)));
+        Assert.Equal(3, GameStateCS.currentLocation);
+        Assert.Equal(2, GameStateCS.timeLeftUntilEndOfDay());
+        Assert.False(GameStateCS.stilTime());
+    }
+
+    [Fact]
     public void DeathWhenTheHullFallsBelowZero()
     {
         Game.Start();
