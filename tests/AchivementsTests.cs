@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 using T = Achivements.AchivementType;
 
@@ -57,7 +56,7 @@ public class AchivementsTests
     [Fact]
     public void InitLoadsTheSavedAchivementsBack()
     {
-        PlayerPrefs.file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".prefs");
+        Game.NewPrefs();
         GameStateCS.Init();
         GameStateCS.achivements.unlockAchivement(T.logo);
         GameStateCS.achivements.Save();

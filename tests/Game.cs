@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -18,7 +19,7 @@ static class Game
     {
         typeof(GameType).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         if (newPrefs)
-            prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
+            NewPrefs();
         PlayerPrefs.file = prefs;
         GameStateCS.eventChances = (int[])eventChances.Clone();
         GameStateCS.escorts = 0;
@@ -26,10 +27,22 @@ static class Game
         Player.Load(product);
     }
 
+    // A PlayerPrefs file of the test's own.
+    public static void NewPrefs()
+    {
+        prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
+        PlayerPrefs.file = prefs;
+    }
+
+    static IEnumerable<string> Buttons(string text)
+    {
+        return GUI.drawn.Where(line => Regex.IsMatch(line, @"^\[\d+\] " + Regex.Escape(text) + "$"));
+    }
+
     // Clicks the nth button of that text; false once the game has ended.
     public static bool Click(string text, int nth = 0)
     {
-        string button = GUI.drawn.Where(line => Regex.IsMatch(line, @"^\[\d+\] " + Regex.Escape(text) + "$")).Skip(nth).FirstOrDefault();
+        string button = Buttons(text).Skip(nth).FirstOrDefault();
         Assert.True(button != null, "no button " + text + " on the screen:\n" + string.Join("\n", GUI.drawn));
         return Player.Do(button.Substring(1, button.IndexOf(']') - 1));
     }
@@ -41,7 +54,7 @@ static class Game
 
     public static bool HasButton(string text)
     {
-        return GUI.drawn.Any(line => Regex.IsMatch(line, @"^\[\d+\] " + Regex.Escape(text) + "$"));
+        return Buttons(text).Any();
     }
 
     public static GameStateCS.PlayerShip Ship

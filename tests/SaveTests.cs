@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 public class SaveTests
@@ -6,7 +5,7 @@ public class SaveTests
     [Fact]
     public void LoadGameRestoresEveryPriceAndQuantity()
     {
-        PlayerPrefs.file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".prefs");
+        Game.NewPrefs();
         StringManager.LoadLanguage("HD/");
         GameStateCS.InitGame(GameStateCS.PlayerShipType.ship1);
         int[,] prices = (int[,])GameStateCS.commoditiesPriceLocatoinMatrix.Clone();
