@@ -65,4 +65,27 @@ public class AchivementsTests
         Assert.True(GameStateCS.achivements.EarnedAchievements[(int)T.logo]);
         Assert.False(GameStateCS.achivements.EarnedAchievements[(int)T.Moth]);
     }
+
+    [Fact]
+    public void WhatChangedSinceTheLastSaveOutlivesTheNextGamesStart()
+    {
+        Game.Start();
+        Game.Click("(TransparantButton)");
+        Game.Click("(TransparantButton)", 1);
+        Game.Click("Back");
+        Game.ToHangar();
+        Assert.True(GameStateCS.achivements.EarnedAchievements[(int)T.logo]);
+        Game.Ship.shipHealth = 80;
+        for (int i = 0; i < 2; i++)
+        {
+            Game.Click("Repair");
+            Game.Slide(5);
+            Game.Click("Repair 5% of the ship for ‡75");
+        }
+        Game.Click("(MenuButton)");
+        Game.Click("Main menu");
+        Game.Click("New Game");
+        Game.Click("Play");
+        Assert.Equal(0, GameStateCS.achivements.criteriaStanding[(int)T.norepair]);
+    }
 }

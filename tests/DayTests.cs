@@ -76,6 +76,9 @@ public class DayTests
         Assert.False(Game.HasButton("Resume Game"));
         Game.Click("New Game");
         Assert.True(Game.Shows("Choose Your Ship"));
+        Game.Click("Play");
+        Assert.True(GameStateCS.achivements.EarnedAchievements[(int)Achivements.AchivementType.Finished]);
+        Assert.Equal(5, GameStateCS.achivements.criteriaStanding[(int)Achivements.AchivementType.earnMoreThan1000Credits]);
     }
 
     [Fact]

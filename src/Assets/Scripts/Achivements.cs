@@ -98,6 +98,7 @@ public class Achivements
     {
         criteriaStanding[(int)AchivementType.norepair] = 0;
         criteriaStanding[(int)AchivementType.notloseanybattle] = 0;
+        Save();
     }
 
     public void Save()
@@ -107,20 +108,24 @@ public class Achivements
 
     public void unlockAchivement(AchivementType t)
     {
-        if (!EarnedAchievements[(int)t])
-            Debug.Log("Achivement unlocked: " + t);
+        if (EarnedAchievements[(int)t])
+            return;
+        Debug.Log("Achivement unlocked: " + t);
         EarnedAchievements[(int)t] = true;
+        Save();
     }
 
     public void updateAchivementCriteria(AchivementType t, int amount)
     {
         criteriaStanding[(int)t] += amount;
+        Save();
         checkAchivementCriteria(t);
     }
 
     public void setAchivementCriteria(AchivementType t, int value)
     {
         criteriaStanding[(int)t] = Mathf.Max(criteriaStanding[(int)t], value);
+        Save();
         checkAchivementCriteria(t);
     }
 
