@@ -2,6 +2,7 @@
 // screen as text and reads one command a line: a button's number clicks it, "s N" sets the next slider to N,
 // an empty line lets a second pass, "q" or the end of input quits.
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -64,12 +65,13 @@ public class Player
     public static bool Do(string command)
     {
         int frames = 2, number;
+        float value;
         if (command == "q" || quit)
             quit = true;
         else if (command == string.Empty)
             frames = 30;
-        else if (command.StartsWith("s "))
-            GUI.slider = float.Parse(command.Substring(2));
+        else if (command.StartsWith("s ") && float.TryParse(command.Substring(2), NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+            GUI.slider = value;
         else if (int.TryParse(command, out number))
             GUI.click = number;
         for (int i = 0; i < frames && !quit; i++)

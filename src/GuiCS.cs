@@ -217,7 +217,7 @@ void RenderLocation()
                             selectCommodity = -1;
                             SaveGame();
                             playRandomButtonSound();
-                            
+                            GUILayout.EndArea();
                             return;
                    }
                  
@@ -238,6 +238,7 @@ void RenderLocation()
                             selectCommodity = -1;
                             SaveGame();
                             playRandomButtonSound();
+                            GUILayout.EndArea();
                             return;
                             }
                 

@@ -95,11 +95,16 @@ public class HangarTests
         Game.Start();
         Game.ToHangar();
         Game.Click("Shop");
+        int days = GameStateCS.GameLength;
+        Game.Click("Fuel Pack");
+        Game.Click("Buy");
+        Assert.Equal(days + 1, GameStateCS.GameLength);
         Game.Click("Storage Faciliating Program");
         Assert.True(Game.Shows("+5 storage spaces"));
         Game.Click("Buy");
-        Assert.Equal(10, GameStateCS.Credits.credits);
+        Assert.Equal(0, GameStateCS.Credits.credits);
         Assert.Equal(55, Game.Ship.totalSize);
+        Assert.Equal(days + 1, GameStateCS.GameLength);
         Assert.True(GameStateCS.achivements.EarnedAchievements[(int)Achivements.AchivementType.buyShop]);
         Assert.True(GameStateCS.achivements.storeCargo[1]);
         Assert.True(Game.HasButton("V"));
@@ -110,7 +115,7 @@ public class HangarTests
         Game.Click("Buy Chips");
         Assert.True(Game.Shows("Unable to connect to App Store."));
         Game.Click("Ok.");
-        Assert.Equal(10, GameStateCS.Credits.credits);
+        Assert.Equal(0, GameStateCS.Credits.credits);
         Game.Click("Exit");
         Assert.True(Game.Shows("Storage Faciliating Program"));
         Assert.True(Game.HasButton("Repair"));

@@ -683,6 +683,7 @@ public class GameStateCS : ISerializable
 		}
 		public Outcome GetOucome(SituationType situationType, bool won){
 			float cashMultiplier=0.5f;
+			string difficulty=this.Difficulty();
 			escorts=0;
 			Outcome ret=new Outcome();
 			ret.situation=situationType;
@@ -727,7 +728,7 @@ public class GameStateCS : ISerializable
 								playerShip.shipSize+=ret.inventory;
 							}	
 						}
-						if(this.Difficulty() == L("/ENEMY_STR_IMPOSSIBLE/<red>Impossible</red>"))						
+						if(difficulty == L("/ENEMY_STR_IMPOSSIBLE/<red>Impossible</red>"))						
 							achivements.unlockAchivement(Achivements.AchivementType.winImpossibleFight);
 						if((int)enemyType<achivements.enemyTypes.Length)
 							achivements.enemyTypes[(int)enemyType]=true;
@@ -896,6 +897,7 @@ public class GameStateCS : ISerializable
 			public int affectedShipStrength;
 			public int affectedShipSpeed;
 			public int affectedShipArmor;
+			public int affectedGameTime;
 			
 			public AffectedShipValues(){
 				initVals();
@@ -908,6 +910,7 @@ public class GameStateCS : ISerializable
 				affectedShipStrength=0;
 				affectedShipSpeed=0;
 				affectedShipArmor=0;
+				affectedGameTime=0;
 			}
 			
 			public void UpdateAffectedShipValues(){
@@ -915,6 +918,7 @@ public class GameStateCS : ISerializable
 				
 				if(playerShip==null || playerShip.itemsInventory==null) return;
 				Debug.Log("init vals ");
+				GameLength-=affectedGameTime;
 				initVals();
 				
 				int[] myArray=playerShip.itemsInventory.myArray;
@@ -942,11 +946,12 @@ public class GameStateCS : ISerializable
 								affectedShipStrength+=value.amount;
 							break;
 							case AffectedShipValueType.gameTime:
-								GameLength+=value.amount;
+								affectedGameTime+=value.amount;
 							break;
 							}
 						}
 					}
+				GameLength+=affectedGameTime;
 				}
 			}
 		

@@ -310,6 +310,7 @@ public partial class GuiCS : MonoBehaviour
 		if (GameStateCS.timeLeftUntilEndOfDay() < 60)
 		{
 			GUILayout.Label(L("/BANK_CLOSED/Bank is closed. Come back after refueling."), "HangarRedLabel");
+			bankState = BankState.none;
 		}
 		else 
 		{

@@ -587,7 +587,7 @@ public partial class GuiCS : MonoBehaviour {
         };
         string[] colors =
         {
-            L("/TRIVIA_COLOR_00))/Magenta, Yellow, and Cyan"),
+            L("/TRIVIA_COLOR_00/Magenta, Yellow, and Cyan"),
             L("/TRIVIA_COLOR_01/Orange and Black"),
             L("/TRIVIA_COLOR_02/Pink, Purple, and Violet")
         };
@@ -596,7 +596,7 @@ public partial class GuiCS : MonoBehaviour {
         {
             case 0:
                 val = 45 + (GameStateCS.currentLocation * 13);
-                sb += L("/TRIVIA_00_00/the population of ") + GameStateCS.GetLocationName() + L("/TRIVIA_00_01/ are ") + val + L("/TRIVIA_00_02/ % female?");
+                sb += L("/TRIVIA_00_00/the population of ") + GameStateCS.GetLocationName() + L("/TRIVIA_00_01/ are ") + val + L("/TRIVIA_00_02/ % female");
                 break;
             case 1:
                 val = 13 + (GameStateCS.currentLocation * 3);
