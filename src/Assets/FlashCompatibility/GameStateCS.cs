@@ -30,7 +30,7 @@ public class GameStateCS : ISerializable
 		for(int i=0;i<NumCommodities;i++){
 			commoditiesNames[i]=info.GetString("commoditiesNames_"+i);
 		}
-		for(int i=0;i<NumCommodities;i++){
+		for(int i=0;i<NumLocations;i++){
 			locationNames[i]=info.GetString("locationNames"+i);
 		}
 		
@@ -1063,7 +1063,7 @@ public class GameStateCS : ISerializable
 			cashInBank=0;
 			debt=0;
 			
-			shipStrength=DayLength;
+			shipStrength=12;
 			shipSpeed=10;
 			shipArmor=20;
 			shipHealth=100;
@@ -1356,7 +1356,7 @@ public class GameStateCS : ISerializable
 		for(int i=0;i<GameStateCS.NumLocations;i++){
 			mult+=commoditiesPriceLocatoinMatrix[i,commodity];
 		}
-		return mult/3;
+		return mult/NumLocations;
 	}
 	
 	public static int minPrice(int commodity){
@@ -1701,7 +1701,7 @@ public class GameStateCS : ISerializable
 		achivements.unlockAchivement((Achivements.AchivementType)((int)Achivements.AchivementType.mutinee+(int)todaysNews.newsType));
 		
 		//3 times no news
-		if((int)todaysNews.newsType==0){
+		if(todaysNews.newsType==NewsType.noNews){
 			achivements.updateAchivementCriteria(Achivements.AchivementType.NoNews3times,1);
 		}
 		
@@ -1844,7 +1844,7 @@ public class GameStateCS : ISerializable
 		for(int i=0;i<NumCommodities;i++){
 			info.AddValue("commoditiesNames_"+i,commoditiesNames[i]);
 		}
-		for(int i=0;i<NumCommodities;i++){
+		for(int i=0;i<NumLocations;i++){
 			info.AddValue("locationNames"+i,locationNames[i]);
 		}
 		

@@ -394,7 +394,7 @@ public partial class GuiCS : MonoBehaviour
 
 				break;
 			case BankState.Borrow:
-				maxBorrow = Mathf.Min(10000, Mathf.Min(GameStateCS.TotalCash.totalcash * 5, 30000 - GameStateCS.playerShip.debt));
+				maxBorrow = Mathf.Min(10000, Mathf.Min(GameStateCS.TotalCash.totalcash * 5, GameStateCS.MaxDebt - GameStateCS.playerShip.debt));
 
 				if (maxBorrow > 0)
 				{
@@ -435,9 +435,9 @@ public partial class GuiCS : MonoBehaviour
 
 
 		float interest =  (GameStateCS.DebtMultiplier() - 1.0F)*100.0F;
-		float withdrawComission = 0.49999952F;
-		float depositComission = 1.9999981F;
-		float addInterestOnNewDay = 4.999995F;
+		float withdrawComission = (1.0F - GameStateCS.bankWithdrawComission)*100.0F;
+		float depositComission = (1.0F - GameStateCS.bankDepositComission)*100.0F;
+		float addInterestOnNewDay = (GameStateCS.debtStandingInterest - 1.0F)*100.0F;
 				GUI.Label(InfoPanelFull(), L("/BANK_LABEL_00/The bank will take [good care of] your money.\n") +
 							L("/BANK_LABEL_01/Commisions: Deposit ")+depositComission.ToString("0.00")
 				+L("/BANK_LABEL_02/% Widthdraw ")+withdrawComission.ToString("0.00")+"%\n"
@@ -655,7 +655,7 @@ public partial class GuiCS : MonoBehaviour
 
 				if (ActionButton(!GameStateCS.IsLastDay() ? L("/HQ_REFUEL_Q/Are you sure you're ready to refuel?") : L("/HQ_ENDGAME_Q/End the game ?")))
 				{
-					fueling = GameStateCS.timeLeftUntilEndOfDay()/720.0F;
+					fueling = GameStateCS.timeLeftTillDayInRatio();
 					Debug.Log("Initial Fueling: "+fueling+" "+GameStateCS.timeLeftUntilEndOfDay() + " " + GameStateCS.GameTime);
 					clearHangarState();
 

@@ -259,7 +259,7 @@ public partial class GuiCS : MonoBehaviour
 
     string timeString()
     {
-        int day = GameStateCS.GameTime / 60 / 12 + 1;
+        int day = GameStateCS.GameTime / 60 / GameStateCS.DayLength + 1;
         return (GameStateCS.GameLength - day) + string.Empty;
     }
 
@@ -545,8 +545,8 @@ public partial class GuiCS : MonoBehaviour
             GameStateCS.Credits.credits += chips;
             GameStateCS.achivements.updateAchivementCriteria(Achivements.AchivementType.earnMoreThan1000Credits, chips);
             PlatformDependent.SubmitChips(GameStateCS.Credits.credits); 
-            PlatformDependent.SubmitAllTimeChips(GameStateCS.achivements.criteriaStanding[14]);
-            Debug.Log("Criteria standging earned chips" + GameStateCS.achivements.criteriaStanding[14]);
+            PlatformDependent.SubmitAllTimeChips(GameStateCS.achivements.criteriaStanding[(int)Achivements.AchivementType.earnMoreThan1000Credits]);
+            Debug.Log("Criteria standging earned chips" + GameStateCS.achivements.criteriaStanding[(int)Achivements.AchivementType.earnMoreThan1000Credits]);
             PlayerPrefs.SetInt("NotFirstTimePlaying", 1);
             int timesPlayed = PlayerPrefs.GetInt("TimePlaying", 0);
             PlayerPrefs.SetInt("TimePlaying", timesPlayed + 1);
@@ -592,7 +592,7 @@ public partial class GuiCS : MonoBehaviour
     {
         openWebsiteState = true;
         openWebsiteWhichSite = site1;
-        GUI.DrawTexture( new Rect( 0, 0, Screen.height * 2, Screen.height ), screenMenuBGs[ 14 ]);
+        GUI.DrawTexture( new Rect( 0, 0, Screen.height * 2, Screen.height ), screenMenuBGs[ (int)ScreenName.pauseMenu ]);
         GUI.Label(new Rect(0, 0, Screen.width, Screen.height), L("/LOADING_00/Loading..."), "VeryBigOrangeLabel");
         screenName = ScreenName.website;
     }

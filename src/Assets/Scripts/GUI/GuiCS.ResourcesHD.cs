@@ -307,8 +307,8 @@ public partial class GuiCS : MonoBehaviour {
 		planetoidBGs[2] = (Texture) Resources.Load(Prefix + "Encounters/FoundVeldelin");
 		 
 		
-		screenMenuBGs[12] = planetoidBGs[1];
-		screenMenuBGs[13] = planetoidBGs[0];
+		screenMenuBGs[(int)ScreenName.gameTypeChoose] = planetoidBGs[1];
+		screenMenuBGs[(int)ScreenName.debugScreen] = planetoidBGs[0];
 		
 		EncounterTitles[0] = (Texture) Resources.Load(Prefix + "EncounterTitles/MonsterPirateWarning");
 		EncounterTitles[1] = (Texture) Resources.Load(Prefix + "EncounterTitles/MonsterPirateWeWon");
