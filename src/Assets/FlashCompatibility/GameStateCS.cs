@@ -762,7 +762,7 @@ public class GameStateCS : ISerializable
 				break;
 				case SituationType.PayUp:
 					achivements.updateAchivementCriteria(Achivements.AchivementType.sacrifice5times,1);
-					ret.cash=(int)UnityEngine.Random.Range(TotalCash.totalcash*-0.2f,TotalCash.totalcash*-0.4f);;
+					ret.cash=(int)UnityEngine.Random.Range(TotalCash.totalcash*-0.2f,TotalCash.totalcash*-0.4f);
 					ret.cash=Mathf.Max(ret.cash,-playerShip.cash);
 					cashMultiplier=2f;
 					Cash.Add(ret.cash);
@@ -1352,11 +1352,11 @@ public class GameStateCS : ISerializable
 	}
 	
 	public static int avgPrice(int commodity){
-		int mult=0;
+		int sum=0;
 		for(int i=0;i<GameStateCS.NumLocations;i++){
-			mult+=commoditiesPriceLocatoinMatrix[i,commodity];
+			sum+=commoditiesPriceLocatoinMatrix[i,commodity];
 		}
-		return mult/NumLocations;
+		return sum/NumLocations;
 	}
 	
 	public static int minPrice(int commodity){
@@ -1386,8 +1386,8 @@ public class GameStateCS : ISerializable
 	}
 	public static int maxRepairAmount(){
 		int maxRepairAmount=100-playerShip.shipHealth;
-		int halfcash=(playerShip.cash)/repairUnitPrice();
-		return (halfcash>=maxRepairAmount  ? maxRepairAmount : halfcash );
+		int affordableAmount=(playerShip.cash)/repairUnitPrice();
+		return (affordableAmount>=maxRepairAmount  ? maxRepairAmount : affordableAmount );
 	}
 	
 	public static void repairShip(int repairAmount){
@@ -1776,9 +1776,9 @@ public class GameStateCS : ISerializable
 			}
 		}
 		possibleLocations=StringManager.GetArrayOfStrings("LOCATION_NAME_");
-		foreach(string comment in possibleLocations){
-			if(comment.Length>14){
-				Debug.Log("locatoin "+comment+" is too long "+ comment.Length+" chars");
+		foreach(string locationName in possibleLocations){
+			if(locationName.Length>14){
+				Debug.Log("locatoin "+locationName+" is too long "+ locationName.Length+" chars");
 			}
 		}		
 		commoditiesNames[0]=possiblecommoditiesNames[UnityEngine.Random.Range(0,possiblecommoditiesNames.Length)] ;

@@ -119,7 +119,7 @@ public partial class GuiCS : MonoBehaviour
 							GameStateCS.achivements.setAchivementCriteria(Achivements.AchivementType.highFirePower, GameStateCS.playerShip.shipStrength);
 							GameStateCS.achivements.updateAchivementCriteria(Achivements.AchivementType.ownall, 1);
 
-							if ((int)selectedStoreItem.avalues[0].vType == (int)GameStateCS.AffectedShipValueType.shipSize)
+							if (selectedStoreItem.avalues[0].vType == GameStateCS.AffectedShipValueType.shipSize)
 							{
 								Debug.Log("selectedStoreItem.storeIDX" + selectedStoreItem.storeIDX + " GameStateCS.storeCargoStartIdx" + GameStateCS.storeCargoStartIdx);
 								GameStateCS.achivements.storeCargo[selectedStoreItem.storeIDX - GameStateCS.storeCargoStartIdx] = true;

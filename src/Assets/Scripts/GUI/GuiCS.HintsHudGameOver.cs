@@ -292,25 +292,19 @@ public partial class GuiCS : MonoBehaviour
 
     void RenderHUDEncounter()
     {
-        Texture inTex = hudEncounter;
-        
-        RenderBG(inTex);
+        RenderBG(hudEncounter);
         RenderMenuButton();
     }
 
     void RenderHUDEvent()
     {
-        Texture inTex = hudEvent;
-        
-        RenderBG(inTex);
+        RenderBG(hudEvent);
         RenderMenuButton();
     }
 
     void RenderHUDEscort()
     {
-        Texture inTex = hudEscort;
-        
-        RenderBG(inTex);
+        RenderBG(hudEscort);
         RenderMenuButton();
     }
 

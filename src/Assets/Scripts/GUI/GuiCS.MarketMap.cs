@@ -354,7 +354,7 @@ float renderSlider(float Value, int mymax, int mymin = 0)
       GUI.DrawTexture(new Rect(shipPos.x , shipPos.y, (float) shipSize() , (float) shipSize()), shipSprite);
       
       float trevaDistToSlerp = Vector3.Distance(DestPos, shipPos);
-      GameObject particleEmmit = (GameObject) GameObject.Find("ParticleSrc") ;
+      GameObject particleEmmit = GameObject.Find("ParticleSrc") ;
       
       if (particleEmmit)
       { 
@@ -370,7 +370,7 @@ float renderSlider(float Value, int mymax, int mymin = 0)
         
       }
       
-      GameObject trevalPlane = (GameObject) GameObject.Find("Sphere") ;
+      GameObject trevalPlane = GameObject.Find("Sphere") ;
       
       if (trevalPlane )
       {
@@ -384,11 +384,11 @@ float renderSlider(float Value, int mymax, int mymin = 0)
       
       RenderTravelFuel();
       
-    bool showCanCoutbutton = true;  
+    bool showContinueButton = true;  
       
       if ( HD.isFreeApp())
           {  
-            showCanCoutbutton = startTravelTime < (Time.time - 5) ;
+            showContinueButton = startTravelTime < (Time.time - 5) ;
             PlatformDependent.ShowAdmob();
           }
 	   
@@ -416,7 +416,7 @@ float renderSlider(float Value, int mymax, int mymin = 0)
 	        return true;       
 	     }
 	   
-	      if (showCanCoutbutton)
+	      if (showContinueButton)
 	      {
           if (ActionButton(L("/CONTINUE/Continue")))
 	      {
@@ -719,12 +719,12 @@ void RenderEscort()
    
 	renderMapButton();
 	 rednderMapSlider();
-    string BuyDonratonStr = L("/NO_THANKS/No thanks...");   
+    string RentDronesStr = L("/NO_THANKS/No thanks...");   
    if (escortsToBuy > 0 )
-       BuyDonratonStr = L("/RENT_DRONE_BUTTON_00/Rent ") + escortsToBuy + L("/RENT_DRONE_BUTTON_01/ drones for") + L("/CASH_SIGN/‡") + GameStateCS.escortPrice * escortsToBuy;
+       RentDronesStr = L("/RENT_DRONE_BUTTON_00/Rent ") + escortsToBuy + L("/RENT_DRONE_BUTTON_01/ drones for") + L("/CASH_SIGN/‡") + GameStateCS.escortPrice * escortsToBuy;
    
        
-   if (ActionButton(BuyDonratonStr))
+   if (ActionButton(RentDronesStr))
    {
           GameStateCS.HireEscorts(escortsToBuy);
           

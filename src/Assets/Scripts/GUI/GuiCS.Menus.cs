@@ -22,9 +22,9 @@ public partial class GuiCS : MonoBehaviour
         GUI.DrawTexture(new Rect(Screen.width * 0.6f, Screen.height * 0.0625f, Screen.width * 0.53333336f, Screen.height * 0.8f), logo);
 
         GUI.DrawTexture(new Rect(Screen.width * 0.65f, Screen.height * 0.853125f, Screen.width * 0.26666668f, Screen.height * 0.4f), veldelinLogo);
-        Rect corboRect = new Rect(Screen.width * 0.65f, Screen.height * 0.853125f, Screen.width * 0.26666668f, Screen.height * 0.4f);
+        Rect veldelinLogoRect = new Rect(Screen.width * 0.65f, Screen.height * 0.853125f, Screen.width * 0.26666668f, Screen.height * 0.4f);
 
-        if (GUI.Button(corboRect, "", "TransparantButton"))
+        if (GUI.Button(veldelinLogoRect, "", "TransparantButton"))
         {
             GameStateCS.achivements.unlockAchivement(Achivements.AchivementType.logo);
             openWebsite(false);
@@ -323,7 +323,7 @@ public partial class GuiCS : MonoBehaviour
     {
         if (GUILayout.Button(L("/TURN_TIPS/Turn Tips ") + (!hints ? L("/ON/On") : L("/OFF/Off"))))
         {
-            hints = hints ? false : true;
+            hints = !hints;
         }
     }
 

@@ -60,7 +60,7 @@ public partial class GuiCS : MonoBehaviour {
     void RenderFirePowerStr(bool left)
     {
 
-        string ArmmorAddtion = "<green></green>";
+        string StrengthAddition = "<green></green>";
         string DroneAddition = "<green> </green>";
         if (GameStateCS.escorts > 0)
         {
@@ -69,19 +69,19 @@ public partial class GuiCS : MonoBehaviour {
         int AffectedStrength = GameStateCS.playerShip.affectedShipValues.affectedShipStrength;
         if (AffectedStrength > 0)
         {
-            ArmmorAddtion = "<green> +" + AffectedStrength + "</green>";
+            StrengthAddition = "<green> +" + AffectedStrength + "</green>";
         }
         if (left)
-            multiColoredLabelLayout("" + GameStateCS.playerShip.shipStrength + ArmmorAddtion + DroneAddition, GUI.skin.customStyles[85], GUI.skin.customStyles[83], GUI.skin.customStyles[84]);
+            multiColoredLabelLayout("" + GameStateCS.playerShip.shipStrength + StrengthAddition + DroneAddition, GUI.skin.customStyles[85], GUI.skin.customStyles[83], GUI.skin.customStyles[84]);
         else
-            multiColoredLabelLayoutCentered("" + GameStateCS.playerShip.shipStrength + ArmmorAddtion + DroneAddition, GUI.skin.customStyles[47], GUI.skin.customStyles[45], GUI.skin.customStyles[46]);
+            multiColoredLabelLayoutCentered("" + GameStateCS.playerShip.shipStrength + StrengthAddition + DroneAddition, GUI.skin.customStyles[47], GUI.skin.customStyles[45], GUI.skin.customStyles[46]);
 
     }
     void RenderSpeedStr(bool left)
     {
 
         string SpeedAdditionSb = "<red></red>";
-        string ArmorSpeedAdditionSb = "<green> </green>";
+        string AffectedSpeedSb = "<green> </green>";
         int SpeedAddition = GameStateCS.playerShip.GetSpeedAddition();
 
         if (SpeedAddition > 0)
@@ -91,13 +91,13 @@ public partial class GuiCS : MonoBehaviour {
         int AffectedSpeed = GameStateCS.playerShip.affectedShipValues.affectedShipSpeed;
         if (AffectedSpeed > 0)
         {
-            ArmorSpeedAdditionSb += "<green> +" + AffectedSpeed + "</green>";
+            AffectedSpeedSb += "<green> +" + AffectedSpeed + "</green>";
         }
 
         if (left)
-            multiColoredLabelLayout("" + GameStateCS.playerShip.shipSpeed + SpeedAdditionSb + ArmorSpeedAdditionSb, GUI.skin.customStyles[85], GUI.skin.customStyles[83], GUI.skin.customStyles[84]);
+            multiColoredLabelLayout("" + GameStateCS.playerShip.shipSpeed + SpeedAdditionSb + AffectedSpeedSb, GUI.skin.customStyles[85], GUI.skin.customStyles[83], GUI.skin.customStyles[84]);
         else
-            multiColoredLabelLayoutCentered("" + GameStateCS.playerShip.shipSpeed + SpeedAdditionSb + ArmorSpeedAdditionSb, GUI.skin.customStyles[47], GUI.skin.customStyles[45], GUI.skin.customStyles[46]);
+            multiColoredLabelLayoutCentered("" + GameStateCS.playerShip.shipSpeed + SpeedAdditionSb + AffectedSpeedSb, GUI.skin.customStyles[47], GUI.skin.customStyles[45], GUI.skin.customStyles[46]);
 
     }
     void RenderShipInfo()
@@ -456,8 +456,7 @@ public partial class GuiCS : MonoBehaviour {
 
     void RenderEncounterBG(GameStateCS.GameEventEnemy.EnemyType inEenemyType)
     {
-        Texture tex = encounterBGs[(int)inEenemyType];
-        RenderAcceleratedBG(tex);
+        RenderAcceleratedBG(encounterBGs[(int)inEenemyType]);
     }
 
     void RenderEncounterOverBG(GameStateCS.GameEventEnemy.EnemyType inEenemyType, GameStateCS.GameEventEnemy.Outcome inOutcome)

@@ -468,7 +468,7 @@ void multiColoredLabelLayoutOneLine(string instring, GUIStyle normStyle, GUIStyl
 		if (GUILayout.Button(enablehint == false ? L("/ENABLE_TIPS/Enable Tips") : 
 			L("/DISABLE_TIPS/Disable Tips"), enablehint == false ? 
 			"HintEnableLabel" : "HintDisableLabel"))
-			enablehint = !enablehint ? true : false;
+			enablehint = !enablehint;
 		
 		GUILayout.Label(popUpMsg, "HintContent");
 		GUILayout.BeginHorizontal();
