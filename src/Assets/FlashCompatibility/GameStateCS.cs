@@ -2126,7 +2126,7 @@ public class GameStateCS : ISerializable
 	[Serializable]
 	public class GameNewsMutinee: GameNewsInventory{
 		public GameNewsMutinee(){
-			Randomize(5,10,-0.25f,-0.25f,00f);
+			Randomize(5,10,-0.25f,-0.25f,0f);
 		}
 		
 		override public string newsText{
@@ -2159,7 +2159,7 @@ public class GameStateCS : ISerializable
 	[Serializable]
 	public class GameNewsHarborAttack: GameNewsInventory{
 		public GameNewsHarborAttack(){
-			Randomize(1,5,00.75f,-0.15f,-0.25f);
+			Randomize(1,5,0.75f,-0.15f,-0.25f);
 		}
 		
 		override public string newsText{
@@ -2227,7 +2227,7 @@ public class GameStateCS : ISerializable
 	public class GameNewsFailedBandits: GameNewsInventory{
 		public GameNewsFailedBandits(){
 			//give cash back
-			Randomize(0,0,0.2f,00f,0f);
+			Randomize(0,0,0.2f,0f,0f);
 		}
 		
 		override public string newsText{
